@@ -82,7 +82,7 @@ namespace Ixvevo.Bridge.Stubs.WindowsRegistryService
                         }
                         return result;
                     case WindowsRegistryServiceCommands.ReadRegistryValues:
-                        return new JObject(GetKey(keyPath).Values.Select(pair => new JProperty(pair.Key, Describe(pair.Value, expandString))));
+                        return DescribeValues(GetKey(keyPath), expandString);
                     case WindowsRegistryServiceCommands.WriteRegistryValue:
                         RegistryKeyNode key = GetKey(keyPath);
                         key.Values[valueName] = ConvertValue((int)parameters[Constants.RequestedDataTypeJsonName], parameters[Constants.WriteDataValueJsonName]);
@@ -196,13 +196,24 @@ namespace Ixvevo.Bridge.Stubs.WindowsRegistryService
         }
 
         /// <summary>
+        /// The JSON of every value of a key, name to {dataType, valueData}
+        /// </summary>
+        /// <param name="key">the key</param>
+        /// <param name="expandString">if REG_EXPAND_SZ values come back with their %VARIABLES% expanded</param>
+        /// <returns>name to value</returns>
+        private static JObject DescribeValues(RegistryKeyNode key, bool expandString)
+        {
+            return new JObject(key.Values.Select(pair => new JProperty(pair.Key, Describe(pair.Value, expandString))));
+        }
+
+        /// <summary>
         /// The JSON of a key's values and, down the tree, of its sub keys
         /// </summary>
         /// <param name="key">the key</param>
         /// <returns>name to value or sub key</returns>
         private static JObject DescribeTree(RegistryKeyNode key)
         {
-            JObject tree = new JObject(key.Values.Select(pair => new JProperty(pair.Key, Describe(pair.Value, false))));
+            JObject tree = DescribeValues(key, false);
             foreach (RegistryKeyNode subKey in key.SubKeys.Values)
             {
                 tree[subKey.Name] = DescribeTree(subKey);
