@@ -1,4 +1,3 @@
-using Ixvevo.Bridge.Client.Error;
 using Ixvevo.Bridge.Client.SDKs.WindowsRegistrySDK.Enums;
 using Ixvevo.Bridge.Client.SDKs.WindowsRegistrySDK.JsonObjects;
 using Ixvevo.Bridge.Client.Utils;
@@ -7,7 +6,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics.Tracing;
 using System.Threading.Tasks;
 
 namespace Ixvevo.Bridge.Client.SDKs.WindowsRegistrySDK

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Ixvevo.Bridge.Client.Error;
-using System;
 
 namespace Ixvevo.Bridge.Client.SDKs.WindowsRegistrySDK.Enums
 {

@@ -1,10 +1,8 @@
-using Ixvevo.Bridge.Client.Error;
 using Ixvevo.Bridge.Client.SDKs.WindowsRegistrySDK.Enums;
 using Ixvevo.Bridge.Client.Utils;
 using Ixvevo.Bridge.Logging;
 using Newtonsoft.Json;
 using System;
-using System.Diagnostics.Tracing;
 
 namespace Ixvevo.Bridge.Client.SDKs.WindowsRegistrySDK.JsonObjects
 {
